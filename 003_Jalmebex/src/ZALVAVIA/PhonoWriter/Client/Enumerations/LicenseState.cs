@@ -1,0 +1,12 @@
+namespace ZALVAVIA.PhonoWriter.Client.Enumerations
+{
+    /// <summary>
+    /// Etat de la licence
+    /// </summary>
+    public enum LicenseState
+    {
+        Activated,
+        Wrong,
+        Demo
+    }
+}
