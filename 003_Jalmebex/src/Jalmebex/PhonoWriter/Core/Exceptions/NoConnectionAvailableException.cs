@@ -1,10 +1,10 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace ZALVAVIA.PhonoWriter.Client.Services
+namespace Jalmebex.PhonoWriter.Core.Exceptions
 {
     [Serializable]
-    class NoConnectionAvailableException : Exception
+    public class NoConnectionAvailableException : Exception
     {
 
         public NoConnectionAvailableException()

@@ -1,4 +1,4 @@
-namespace ZALVAVIA.PhonoWriter.Client.Enumerations
+namespace Jalmebex.PhonoWriter.Client.Enumerations
 {
     /// <summary>
     /// Etat de la licence

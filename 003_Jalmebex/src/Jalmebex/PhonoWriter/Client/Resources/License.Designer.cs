@@ -1,4 +1,4 @@
-namespace ZALVAVIA.PhonoWriter.Client.Resources {
+namespace Jalmebex.PhonoWriter.Client.Resources {
     using System;
     
     
@@ -29,7 +29,7 @@ namespace ZALVAVIA.PhonoWriter.Client.Resources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ZALVAVIA.PhonoWriter.Client.Resources.License", typeof(License).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Jalmebex.PhonoWriter.Client.Resources.License", typeof(License).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

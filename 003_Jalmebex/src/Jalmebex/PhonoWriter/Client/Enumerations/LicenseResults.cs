@@ -1,6 +1,6 @@
 using System;
 
-namespace ZALVAVIA.PhonoWriter.Client.Enumerations
+namespace Jalmebex.PhonoWriter.Client.Enumerations
 {
     /// <summary>
     /// Résultats du test de la licence

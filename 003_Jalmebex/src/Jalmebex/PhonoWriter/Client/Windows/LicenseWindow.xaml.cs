@@ -1,10 +1,10 @@
-using ZALVAVIA.PhonoWriter.Client.Enumerations;
+using Jalmebex.PhonoWriter.Client.Enumerations;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-namespace ZALVAVIA.PhonoWriter.Client.Windows
+namespace Jalmebex.PhonoWriter.Client.Windows
 {
     public partial class LicenseWindow
     {
@@ -51,7 +51,7 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
                 {
                     MessageBox.Show(Managers.ResourcesManager.GetString(Values.Constants.LICENSE_RESOURCES,
                         Enum.GetName(typeof(LicenseResults), res)),
-                        ZALVAVIA.PhonoWriter.Client.Resources.Strings.Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                        Jalmebex.PhonoWriter.Client.Resources.Strings.Error, MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
             }
@@ -67,7 +67,7 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
         private void Demo()
         {
             license.ActivateDemo();
-            MessageBox.Show(ZALVAVIA.PhonoWriter.Client.Resources.License.DemoText1, ZALVAVIA.PhonoWriter.Client.Resources.License.DemoVersion, MessageBoxButton.OK, MessageBoxImage.Information);
+            MessageBox.Show(Jalmebex.PhonoWriter.Client.Resources.License.DemoText1, Jalmebex.PhonoWriter.Client.Resources.License.DemoVersion, MessageBoxButton.OK, MessageBoxImage.Information);
             Close();
         }
 

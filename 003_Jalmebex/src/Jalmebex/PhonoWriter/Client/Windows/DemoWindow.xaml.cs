@@ -1,9 +1,9 @@
-using ZALVAVIA.PhonoWriter.Client.Values;
+using Jalmebex.PhonoWriter.Client.Values;
 using System;
 using System.Diagnostics;
 using System.Windows;
 
-namespace ZALVAVIA.PhonoWriter.Client.Windows
+namespace Jalmebex.PhonoWriter.Client.Windows
 {
     /// <summary>
     /// Fenêtre affichée en mode démonstration

@@ -1,11 +1,11 @@
-using ZALVAVIA.PhonoWriter.Client.Services.Log;
-using ZALVAVIA.PhonoWriter.Client.Predictions;
+using Jalmebex.PhonoWriter.Client.Services.Log;
+using Jalmebex.PhonoWriter.Client.Predictions;
 using SQLite.Model;
 using System.Collections.Generic;
 using SQLite.Persistance.Factories;
 using SQLite.Persistance.Interfaces;
 
-namespace ZALVAVIA.PhonoWriter.Client.Services
+namespace Jalmebex.PhonoWriter.Client.Services
 {
     public class PredictionsService
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace ZALVAVIA.PhonoWriter.Client.Services.SpyService
+namespace Jalmebex.PhonoWriter.Client.Services.SpyService
 {
     /// <summary>
     /// Base for handlers; reads the ProcessAttribute entries declared on the concrete subclass.

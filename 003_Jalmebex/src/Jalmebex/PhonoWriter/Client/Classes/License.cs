@@ -1,7 +1,7 @@
 using Microsoft.Win32;
-using ZALVAVIA.PhonoWriter.Client.Enumerations;
-using ZALVAVIA.PhonoWriter.Client.Managers;
-using ZALVAVIA.PhonoWriter.Client.Resources;
+using Jalmebex.PhonoWriter.Client.Enumerations;
+using Jalmebex.PhonoWriter.Client.Managers;
+using Jalmebex.PhonoWriter.Client.Resources;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -11,9 +11,9 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Text;
 using System.Windows;
-using ZALVAVIA.PhonoWriter.Client.Values;
+using Jalmebex.PhonoWriter.Client.Values;
 
-namespace ZALVAVIA.PhonoWriter.Client.Classes
+namespace Jalmebex.PhonoWriter.Client.Classes
 {
     /// <summary>
     /// Gère les licences

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-namespace ZALVAVIA.PhonoWriter.Client.Services.SpyService
+namespace Jalmebex.PhonoWriter.Client.Services.SpyService
 {
     internal class ProcessesRegistry
     {
