@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Forms;
 using Jalmebex.PhonoWriter.Client.Classes;
-using Jalmebex.PhonoWriter.Client.Developpement;
 using Jalmebex.PhonoWriter.Client.I18N;
 using Jalmebex.PhonoWriter.Client.Managers;
 using Jalmebex.PhonoWriter.Client.Predictions;

@@ -16,9 +16,6 @@ using Jalmebex.PhonoWriter.Client.Values;
 using Jalmebex.PhonoWriter.Client.Managers;
 using Jalmebex.PhonoWriter.Client.Classes;
 using Jalmebex.PhonoWriter.Client.Windows.Controls;
-using Jalmebex.PhonoWriter.Core.Interfaces;
-using Jalmebex.PhonoWriter.Core.Config;
-using Jalmebex.PhonoWriter.Core.Services.Prediction;
 
 namespace Jalmebex.PhonoWriter.Client.Windows
 {

@@ -3,7 +3,6 @@ using Jalmebex.PhonoWriter.Client.Predictions.Algorithms;
 using Jalmebex.PhonoWriter.Client.Resources;
 using Jalmebex.PhonoWriter.Client.Utils;
 using Jalmebex.PhonoWriter.Core.Database.Models;
-using Jalmebex.PhonoWriter.Core.Database.Models.Enums;
 using Jalmebex.PhonoWriter.Core.Enumerations;
 using Jalmebex.PhonoWriter.Core.Utils;
 using Microsoft.Win32;
