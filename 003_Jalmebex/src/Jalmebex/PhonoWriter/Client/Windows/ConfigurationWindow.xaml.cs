@@ -324,6 +324,10 @@ namespace Jalmebex.PhonoWriter.Client.Windows
 
             string selectedLanguage = LanguageUtils.ConvertLanguageToString(languageId, false);
 
+            // The eszett option is shown only for dictionary id 3, the same rule Load applies.
+            // Hidden keeps the row's space, so the layout does not shift.
+            chkRemoveEszetts.Visibility = (languageId == 3) ? Visibility.Visible : Visibility.Hidden;
+
             // If the current voice corresponds to the selected language
             if (cbVoice.SelectedValue.ToString().Contains(selectedLanguage))
             {
@@ -343,9 +347,6 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                     break;
                 }
             }
-            // The eszett option is shown only for dictionary id 3, the same rule Load applies.
-            // Hidden keeps the row's space, so the layout does not shift.
-            chkRemoveEszetts.Visibility = (languageId == 3) ? Visibility.Visible : Visibility.Hidden;
         }
 
         /// <summary>

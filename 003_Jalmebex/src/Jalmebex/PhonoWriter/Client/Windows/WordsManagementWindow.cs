@@ -97,10 +97,10 @@ namespace Jalmebex.PhonoWriter.Client.Windows
 
             // Keeps the manager's word-to-id and id-to-image lookups in step with the database
             // after a removal.
-            if (manager.words.ContainsKey(word.Text))
+            if (manager.words.ContainsKey(word.Text.ToLower()))
             {
-                int tagWordId = manager.words[word.Text];
-                manager.words.Remove(word.Text);
+                int tagWordId = manager.words[word.Text.ToLower()];
+                manager.words.Remove(word.Text.ToLower());
                 manager.images.Remove(tagWordId);
             }
         }
@@ -184,8 +184,8 @@ namespace Jalmebex.PhonoWriter.Client.Windows
             {
                 language.Update(word);
                 //Updates
-                int index = manager.words.Keys.ToList().IndexOf(word.Text);
-                manager.images[index] = word.Image;
+                if (manager.words.TryGetValue(word.Text.ToLower(), out var code))
+                    manager.images[code] = word.Image;
                 return;
             }
 
@@ -199,7 +199,7 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                 if (result == MessageBoxResult.No)
                     return;
 
-                word.FuzzyHash = Algorithms.Current(word.Text, (LanguagesEnum)_app.Configuration.Language);
+                word.FuzzyHash = Algorithms.Current(word.Text, (LanguagesEnum)language.Id);
                 word.Language = language.Id;
                 word.IsUpdated = true;
                 language.Create(word);
@@ -254,8 +254,7 @@ namespace Jalmebex.PhonoWriter.Client.Windows
 
             var exist = words.Where(w => w.Text == word).ToList();
 
-            // The fuzzy hash here is computed from the language id, while Save recomputes it from
-            // the configured language.
+            // The fuzzy hash is computed from the window's language, as Save does for a new word.
             var addWord = new Word(language.Id, word, Algorithms.Current(word, (LanguagesEnum)language.Id))
             {
                 IsUpdated = true
