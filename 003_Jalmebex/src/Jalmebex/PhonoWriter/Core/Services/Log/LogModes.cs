@@ -12,10 +12,10 @@ namespace Jalmebex.PhonoWriter.Core.Services.Log {
         NONE = 0,
         DEBUG = 1,
         INFO = 2,
-        WARN = 3,
-        ERROR = 4,
-        FATAL = 5,
-        STANDARD = INFO | WARN | ERROR,
+        WARN = 4,
+        ERROR = 8,
+        FATAL = 16,
+        STANDARD = INFO | WARN | ERROR | FATAL,
         ALL = DEBUG | INFO | WARN | ERROR | FATAL
     }
 }
