@@ -215,6 +215,15 @@ namespace Jalmebex.PhonoWriter.Client.Resources {
         }
         
         /// <summary>
+        ///   Recherche une chaîne localisée semblable à The license file is corrupted..
+        /// </summary>
+        public static string FileCorrupted {
+            get {
+                return ResourceManager.GetString("FileCorrupted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherche une chaîne localisée semblable à First Name.
         /// </summary>
         public static string FirstName {
