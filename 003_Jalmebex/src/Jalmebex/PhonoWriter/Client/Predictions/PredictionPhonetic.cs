@@ -55,7 +55,7 @@ namespace Jalmebex.PhonoWriter.Client.Predictions
 				// also drops capitalised candidates when the input starts in lowercase. Removing
 				// in place and stepping j back keeps the next item, now shifted to j, from being
 				// skipped.
-				if ( text.Length < 2 || text.Contains( "." ) || text.Contains( "’" ) || text.Substring( 0, 1 ) == "-" || ( language.Id != ( int )Core.Enumerations.LanguagesEnum.FR && char.IsLower( input[ 0 ] ) &&
+				if ( text.Length < 2 || text.Contains( "." ) || text.Contains( "’" ) || text.Substring( 0, 1 ) == "-" || ( language.Id != ( int )Core.Enumerations.LanguagesEnum.Francais && char.IsLower( input[ 0 ] ) &&
 				                                                                                                           char.IsUpper( text[ 0 ] ) ) )
 				{
 					try

@@ -1,9 +1,7 @@
-using Jalmebex.PhonoWriter.Client.Services.Log;
+using Jalmebex.PhonoWriter.Core.Services.Log;
 using Jalmebex.PhonoWriter.Client.Predictions;
-using SQLite.Model;
+using Jalmebex.PhonoWriter.Core.Database.Models;
 using System.Collections.Generic;
-using SQLite.Persistance.Factories;
-using SQLite.Persistance.Interfaces;
 
 namespace Jalmebex.PhonoWriter.Client.Services
 {
@@ -11,7 +9,7 @@ namespace Jalmebex.PhonoWriter.Client.Services
     {
         private App _app;
         private Configuration _config;
-        private Log.Log _log;
+        private Log _log;
 
         private PredictionsRequest _request;
 
@@ -21,7 +19,7 @@ namespace Jalmebex.PhonoWriter.Client.Services
         public PredictionsService()
         {
             _app = (App)App.Current;
-            _log = new Log.Log(_app.LogService, GetType().Name);
+            _log = new Log(_app.LogService, GetType().Name);
             _config = _app.Configuration;
         }
 
@@ -46,9 +44,9 @@ namespace Jalmebex.PhonoWriter.Client.Services
         }
 
         /// <summary>
-        /// Updates a relationship
+        /// Updates a pair
         /// </summary>
-        public void UpdateRelationship(SQLite.Model.Dictionary dictionary, string first, string second, int balancing = 1)
+        public void UpdatePair(Language language, string first, string second)
         {
             // A word is never related to itself.
             if (first == second)
@@ -56,8 +54,8 @@ namespace Jalmebex.PhonoWriter.Client.Services
                 return;
             }
 
-            var firstWord = dictionary.Words.Find(m => m.Text == first.Trim());
-            var secondWord = dictionary.Words.Find(m => m.Text == second.Trim());
+            var firstWord = language.Words.Find(m => m.Text == first.Trim());
+            var secondWord = language.Words.Find(m => m.Text == second.Trim());
             // Links are only recorded between words already in the dictionary; unknown words are
             // ignored without error.
             if (firstWord == null || secondWord == null)
@@ -65,21 +63,21 @@ namespace Jalmebex.PhonoWriter.Client.Services
                 return;
             }
 
-            Relationship relation = AbstractDAOFactory.GetDAOFactory().GetRelationshipDAO().ResearchByWords(firstWord, secondWord);
-            if (relation != null)
+            Pair pair = _app.DatabaseController.PairsController.ResearchByWords(firstWord, secondWord);
+            if (pair != null)
             {
-                // An existing link gains the given weight, e.g. Balancing 3 with the default of 1
-                // becomes 4.
-                relation.Balancing += balancing;
-                AbstractDAOFactory.GetDAOFactory().GetRelationshipDAO().Update(relation);
-                _log.Debug("UpdateRelationship -> updated '{0}' <-> '{1}' relationship (Balancing : {2})", first, second, relation.Balancing);
+                // An existing link gains one occurrence, e.g. Occurrence 3 becomes 4.
+                pair.Occurrence++;
+                pair.IsUpdated = true;
+                _app.DatabaseController.PairsController.Update(pair);
+                _log.Debug("UpdatePair -> updated '{0}' <-> '{1}' pair (Occurrence : {2})", first, second, pair.Occurrence);
             }
             else
             {
-                relation = new Relationship(firstWord, secondWord);
-                relation.Flag = "C";
-                AbstractDAOFactory.GetDAOFactory().GetRelationshipDAO().Create(relation);
-                _log.Debug("UpdateRelationship -> created '{0}' <-> '{1}' relationship", first, second);
+                pair = new Pair(firstWord, secondWord);
+                pair.IsUpdated = true;
+                _app.DatabaseController.PairsController.Create(pair);
+                _log.Debug("UpdatePair -> created '{0}' <-> '{1}' pair", first, second);
             }
         }
     }
