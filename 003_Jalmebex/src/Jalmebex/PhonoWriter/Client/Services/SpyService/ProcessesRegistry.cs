@@ -28,7 +28,7 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService
 
             // Candidate handlers are the types in the Default handler's namespace or below it.
             _types = Assembly.GetExecutingAssembly().GetTypes().Where(
-                t => t.Namespace.StartsWith(typeof(Processes.Default).Namespace)
+                t => t.Namespace != null && t.Namespace.StartsWith(typeof(Processes.Default).Namespace)
             );
 
             _registry.Add("Default", new Processes.Default());
