@@ -128,6 +128,11 @@ namespace Jalmebex.PhonoWriter.Client
 		public DatabaseService DatabaseService { get; private set; }
 
 		/// <summary>
+		/// Licence de l'application
+		/// </summary>
+		public Classes.License License { get; private set; }
+
+		/// <summary>
 		/// Pour savoir si il y a des prédictions
 		/// </summary>
 		public bool HasPredictions => _predictions.Count > 0;
@@ -367,6 +372,34 @@ namespace Jalmebex.PhonoWriter.Client
 			if (!Directory.Exists(Constants.IMAGES_CUSTOM_PATH))
 			{
 				Directory.CreateDirectory(Constants.IMAGES_CUSTOM_PATH);
+			}
+		}
+
+		/// <summary>
+		/// Vérification de la licence : fenêtre de licence tant qu'elle n'est pas activée, puis mode démonstration
+		/// </summary>
+		private void CheckLicense()
+		{
+			License = new Classes.License();
+
+			if (License.Check() != Enumerations.LicenseState.Activated)
+			{
+				new LicenseWindow().ShowDialog();
+			}
+
+			// Fenêtre de licence fermée sans activation ni démonstration : fin du programme
+			if (License.State == Enumerations.LicenseState.Wrong)
+			{
+				Environment.Exit(0);
+			}
+
+			_demo = License.State == Enumerations.LicenseState.Demo;
+
+			// "Activer" dans la fenêtre de démonstration rouvre la fenêtre de licence
+			if (_demo && new DemoWindow().Show())
+			{
+				new LicenseWindow().ShowDialog();
+				_demo = License.State == Enumerations.LicenseState.Demo;
 			}
 		}
 
@@ -779,11 +812,16 @@ namespace Jalmebex.PhonoWriter.Client
 			// exits without touching shared files.
 			CheckIfAlreadyRunning();
 			CheckFolders();
+			CheckLicense();
+			// Adresses des serveurs de mise à jour et de recherche d'images (App.config), sinon celles du produit
+			DesktopUpdateService.UpdateServer = System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] ?? DesktopUpdateService.UpdateServer;
+			Core.Utils.GoogleImageSearchUtil.PictureSearchServer = System.Configuration.ConfigurationManager.AppSettings["PictureSearchServer"] ?? Core.Utils.GoogleImageSearchUtil.PictureSearchServer;
 			UpdateService = new DesktopUpdateService(LogService, Assembly.GetExecutingAssembly().GetName().Version, Constants.CONFIG_FILE, Constants.IMAGES_CUSTOM_PATH, Constants.DATABASE_BASE_FILE, Constants.DATABASE_FILE);
 			// Pre-migration runs before the configuration is opened, so Configuration.Open reads
 			// the migrated file.
 			UpdateService.PreMigration();
 			Configuration = Configuration.Open(Constants.CONFIG_FILE);
+			LogService.Mode = Configuration.ActivateLogs ? LogModes.ALL : LogModes.STANDARD;
 
 			ShowSplashScreen();
 
@@ -933,7 +971,7 @@ namespace Jalmebex.PhonoWriter.Client
 			}
 
 			// Remplacement des ß par des ss
-			if (Configuration.RemoveEszetts && Configuration.Language == (int)LanguagesEnum.GERMAN)
+			if (Configuration.RemoveEszetts && Configuration.Language == (int)LanguagesEnum.Deutsch)
 			{
 				_predictions = _predictions.Select(s => s.Replace("ß", "ss")).ToList();
 			}
