@@ -163,6 +163,7 @@ namespace Jalmebex.PhonoWriter.Client.Windows
             // no selection.
             cboFont.SelectedValue = _app.Configuration.Font;
             cboFontColor.SelectedColor = Brushes.Black;
+            mnuToolsActivateLogs.IsChecked = _app.Configuration.ActivateLogs;
 
             UpdateComponents();
         }
@@ -346,6 +347,13 @@ namespace Jalmebex.PhonoWriter.Client.Windows
         /// <param name="e"></param>
         private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // Save position
+            Client.Properties.Settings.Default.MainWindowX = Left;
+            Client.Properties.Settings.Default.MainWindowY = Top;
+            Client.Properties.Settings.Default.MainWindowWidth = Width;
+            Client.Properties.Settings.Default.MainWindowHeight = Height;
+            Client.Properties.Settings.Default.Save();
+
             if (!_textChanged)
             {
                 return;
@@ -367,13 +375,6 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                 // goes on anyway.
                 OnSaveDocument(sender,new RoutedEventArgs());
             }
-
-            // Save position
-            Client.Properties.Settings.Default.MainWindowX = Left;
-            Client.Properties.Settings.Default.MainWindowY = Top;
-            Client.Properties.Settings.Default.MainWindowWidth = Width;
-            Client.Properties.Settings.Default.MainWindowHeight = Height;
-            Client.Properties.Settings.Default.Save();
         }
 
         private void MainWindow_SourceInitialized(object sender, System.EventArgs e)
@@ -509,10 +510,11 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                         // OpenOrCreate never creates a file here because File.Exists was checked
                         // first; the stream is not closed when Load throws.
                         var fStream = new FileStream(filename, FileMode.OpenOrCreate);
-                        // Every file, including .txt, is loaded as RTF, so plain text files
-                        // usually fail and the error is shown in a message box.
-                        textRange.Load(fStream, DataFormats.Rtf);
+                        // A .txt file is loaded as plain text, any other as RTF.
+                        var format = System.IO.Path.GetExtension(filename).Equals(".txt", StringComparison.OrdinalIgnoreCase) ? DataFormats.Text : DataFormats.Rtf;
+                        textRange.Load(fStream, format);
                         fStream.Close();
+                        _textChanged = false;
                     } catch (Exception ex)
                     {
                         MessageBox.Show(this, ex.Message, Strings.Error, MessageBoxButton.OK,
@@ -521,9 +523,6 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                 }
             }
             _app.PredictionsWindow.Topmost = true;
-            // The changed flag is cleared even when the dialog is cancelled or the load fails, so
-            // those changes are not asked about when closing.
-            _textChanged = false;
         }
 
         private void OnPrintDocument(object sender, RoutedEventArgs e)
@@ -558,9 +557,7 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                 var filename = dialog.FileName;
                 // Save as .rtf
                 var ext = System.IO.Path.GetExtension(filename);
-                // The extension comparison is case-sensitive, so a name such as "a.RTF" matches
-                // neither branch and nothing is written.
-                if (ext.Equals(".rtf"))
+                if (ext.Equals(".rtf", StringComparison.OrdinalIgnoreCase))
                 {
                     var textRange = new TextRange(
                             rtbText.Document.ContentStart,
@@ -568,7 +565,8 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                     var fStream = new FileStream(filename, FileMode.Create);
                     textRange.Save(fStream, DataFormats.Rtf);
                     fStream.Close();
-                } else if (ext.Equals(".txt"))
+                    _textChanged = false;
+                } else if (ext.Equals(".txt", StringComparison.OrdinalIgnoreCase))
                 {
                     var textRange = new TextRange(
                             rtbText.Document.ContentStart,
@@ -576,11 +574,10 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                     var fStream = new FileStream(filename, FileMode.Create);
                     textRange.Save(fStream, DataFormats.Text);
                     fStream.Close();
+                    _textChanged = false;
                 }
             }
             _app.PredictionsWindow.Topmost = true;
-            // The flag is cleared even when the save dialog was cancelled.
-            _textChanged = false;
         }
 
         private void rtbText_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)

@@ -574,9 +574,9 @@ namespace Jalmebex.PhonoWriter.Client.Windows
             word.IsUpdated = true;
             _app.LanguagesManager.CurrentLanguage.Update(word);
             
-            // The images map is updated here at a position in the words key list.
-            int index = languagesManager.words.Keys.ToList().IndexOf(word.Text);
-            languagesManager.images[index] = word.Image;
+            // The images map is keyed by the word's code in the words map.
+            if (languagesManager.words.TryGetValue(word.Text.ToLower(), out var code))
+                languagesManager.images[code] = word.Image;
 
             // Reloading shows the newly linked picture for the current selection.
             this.ReloadWord();
