@@ -842,7 +842,7 @@ namespace Jalmebex.PhonoWriter.Client
 				trie = new StringTrie();
 
 				// Ajout des couples dans le Trie
-				var lines = File.ReadAllLines("couples.txt");
+				var lines = File.ReadAllLines(Path.Combine(Constants.APPLICATION_PATH, "couples.txt"));
 				foreach (var line in lines)
 				{
 					trie.Add(new StringTrieNode(line));

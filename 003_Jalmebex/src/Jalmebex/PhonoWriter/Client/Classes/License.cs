@@ -158,11 +158,11 @@ namespace Jalmebex.PhonoWriter.Client.Classes
                 request.UserAgent = "Mozilla / 5.0(Windows NT 6.2; WOW64; rv: 19.0) Gecko / 20100101 Firefox / 19.0";
 
                 StringBuilder sb = new StringBuilder();
-                sb.Append("code_licence=").Append(_licenseCode);
+                sb.Append("code_licence=").Append(Uri.EscapeDataString(_licenseCode));
                 sb.Append("&code_installation=").Append(_setupCode);
-                sb.Append("&nom=").Append(_lastName);
-                sb.Append("&prenom=").Append(_firstName);
-                string body = string.Format(sb.ToString());
+                sb.Append("&nom=").Append(Uri.EscapeDataString(_lastName));
+                sb.Append("&prenom=").Append(Uri.EscapeDataString(_firstName));
+                string body = sb.ToString();
 
                 var bytes = Encoding.UTF8.GetBytes(body);
                 request.ContentType = "application/x-www-form-urlencoded";
