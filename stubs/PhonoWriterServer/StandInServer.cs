@@ -60,7 +60,15 @@ namespace PhonoWriterServer
                     return;
                 }
 
-                Answer(context);
+                // A request that fails (client gone, file missing) must not end the loop that serves the next ones
+                try
+                {
+                    Answer(context);
+                }
+                catch (Exception)
+                {
+                    context.Response.Abort();
+                }
             }
         }
 

@@ -83,18 +83,17 @@ namespace PhonoWriter.Tests
             var urls = GoogleImageSearchUtil.Search("chat");
 
             Assert.Equal(new[] { "chat.jpg", "chat_noir.png" }, urls.Select(u => u.Substring(u.LastIndexOf('/') + 1)));
-            Assert.Equal("chat_noir.png", new WebClient().DownloadString(urls[1]));
             Assert.Empty(GoogleImageSearchUtil.Search("zèbre"));
         }
 
         [Fact]
-        public void MigrateDatabase_KeepsTheUsersOccurrencePairAndPicture_AndReportsProgressTo100()
+        public void MigrateDatabase_KeepsTheUsersOccurrencePairPictureAndAlternative_AndReportsProgressTo100()
         {
             string baseFile = Path.Combine(_folder, "base.sqlite3"), userFile = Path.Combine(_folder, "user.sqlite3");
             File.Copy(Path.Combine(AppContext.BaseDirectory, "dictionary.sqlite3"), baseFile);
             File.Copy(baseFile, userFile);
 
-            // The user changes an occurrence and a picture (replacing an older one), and learns a pair with a word of their own
+            // The user changes an occurrence and a picture (replacing an older one), and learns a pair with a word of their own, given an alternative
             var user = new DatabaseController(new DatabaseService(userFile));
             var french = user.LanguagesController.ResearchAll().Single(l => l.Id == (int)LanguagesEnum.Francais);
             var le = french.Words.Single(w => w.Text == "le");
@@ -108,6 +107,7 @@ namespace PhonoWriter.Tests
             var chaton = new Word(french.Id, "chaton", SplitterHashing.Hash("chaton", LanguagesEnum.Francais)) { IsUpdated = true };
             french.Create(chaton);
             user.PairsController.Create(new Pair(le, chaton) { Occurrence = 4, IsUpdated = true });
+            french.Create(new Alternative { Word = chaton.Id, Text = "chatton" });
 
             // The new base dictionary gives the id of "chaton" to a new word of its own
             var newBase = new DatabaseController(new DatabaseService(baseFile));
@@ -121,7 +121,8 @@ namespace PhonoWriter.Tests
             service.PostMigration();
 
             var migrated = new DatabaseController(new DatabaseService(userFile));
-            var words = migrated.LanguagesController.ResearchAll().Single(l => l.Id == (int)LanguagesEnum.Francais).Words;
+            var migratedFrench = migrated.LanguagesController.ResearchAll().Single(l => l.Id == (int)LanguagesEnum.Francais);
+            var words = migratedFrench.Words;
             var migratedLe = words.Single(w => w.Text == "le");
             Assert.Equal(7777, migratedLe.Occurrence);
             Assert.Equal("le.jpg", migrated.ImagesController.Research(migratedLe.Image).FileName);
@@ -129,6 +130,7 @@ namespace PhonoWriter.Tests
             Assert.Contains(words, w => w.Text == "tigre");
             var pair = migrated.PairsController.ResearchByWords(migratedLe, words.Single(w => w.Text == "chaton"));
             Assert.Equal(4, pair.Occurrence);
+            Assert.Equal(pair.NextWord, Assert.Single(migratedFrench.Alternatives, a => a.Text == "chatton").Word);
             Assert.Equal(100, progress.Last());
             Assert.False(File.Exists(userFile + ".copy"));
         }

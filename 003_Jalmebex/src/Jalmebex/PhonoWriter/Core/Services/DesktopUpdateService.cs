@@ -129,7 +129,8 @@ namespace Jalmebex.PhonoWriter.Core.Services
         /// <summary>
         /// Carries the user's own rows (IsUpdated = 1) from the user's database into a copy of the new
         /// base dictionary, then puts the copy in place of the user's database. The words of the user
-        /// keep their occurrence, hidden state, picture and definition; the pairs their occurrence.
+        /// keep their occurrence, hidden state, picture and definition; the pairs their occurrence; the
+        /// alternatives (all the user's) stay with their word.
         /// Ids are found again by the text and language of the words.
         /// </summary>
         public void MigrateDatabase()
@@ -160,6 +161,11 @@ namespace Jalmebex.PhonoWriter.Core.Services
                         "SELECT @p0, @p1, @p6, @p2, @p3, @p4, @p5, 1 WHERE changes() = 0",
                         word[0], word[1], word[2], word[3], image, definition, SplitterHashing.Hash((string)word[1], (LanguagesEnum)Convert.ToInt32(word[0])));
                 }
+
+                // The alternatives, written only by the user, follow their word into the new dictionary
+                Execute(connection, "INSERT INTO Alternatives (Word, Text) SELECT w.Id, a.Text FROM old.Alternatives a " +
+                    "JOIN old.Words o ON o.Id = a.Word JOIN Words w ON w.Language = o.Language AND w.Text = o.Text " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM Alternatives x WHERE x.Word = w.Id AND x.Text = a.Text)");
 
                 Progress(60, "Reprise des couples de l'utilisateur");
                 foreach (object[] pair in Rows(connection, "SELECT f.Language, f.Text, n.Language, n.Text, p.Occurrence FROM old.Pairs p " +
