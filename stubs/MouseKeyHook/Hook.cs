@@ -120,7 +120,7 @@ namespace Gma.System.MouseKeyHook
         [DllImport("user32.dll")]
         private static extern IntPtr GetKeyboardLayout(int threadId);
 
-        [DllImport("user32.dll")]
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         private static extern int ToUnicodeEx(int key, int scanCode, byte[] state, [Out] StringBuilder buffer, int size, uint flags, IntPtr layout);
 
         // The delegates are kept in fields so the collector leaves them alive while Windows calls them

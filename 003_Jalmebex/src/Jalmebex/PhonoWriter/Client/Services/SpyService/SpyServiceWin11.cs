@@ -4,7 +4,7 @@ using WindowsInput;
 namespace Jalmebex.PhonoWriter.Client.Services.SpyService
 {
     /// <summary>
-    /// Spy service of Windows 11. Its newer text fields (the Notepad among them) take keys and typed characters on
+    /// Spy service of Windows 11. Its newer text fields take keys and typed characters on
     /// separate paths: sent in one burst, the characters of a replacement can overtake its backspaces. The
     /// replacement is therefore sent one keystroke at a time, each given a moment to reach the field.
     /// </summary>
