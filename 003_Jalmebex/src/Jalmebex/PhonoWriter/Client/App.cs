@@ -468,6 +468,7 @@ namespace Jalmebex.PhonoWriter.Client
 		private void ClearPredictions()
 		{
 			_currentInput = String.Empty;
+			_predictions = new List<string>();
 
 			_predictionSelected = false;
 
