@@ -80,8 +80,7 @@ namespace Jalmebex.PhonoWriter.Client.Managers
 					continue;
 				}
 
-				// Le code est la position d'ajout, comme WordsManagementWindow (words.Count) et
-				// PredictionsWindow (words.Keys.ToList().IndexOf) l'attendent
+				// Le code est la position d'ajout, comme WordsManagementWindow (words.Count) l'attend
 				var id = words.Count;
 				words.Add(text, id);
 				images.Add(id, word.Image);
