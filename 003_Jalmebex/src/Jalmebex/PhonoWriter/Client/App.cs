@@ -741,6 +741,8 @@ namespace Jalmebex.PhonoWriter.Client
 			}
 
 			LanguagesManager.CurrentLanguage = LanguagesManager.Languages[Configuration.Language - 1];
+			// Les prédictions lisent la langue et leur nombre à leur création
+			PredictionsManager.Initialize();
 
 			WordsManagementWindow.SelectLanguage(LanguagesManager.CurrentLanguage);
 
