@@ -18,7 +18,7 @@ namespace Jalmebex.PhonoWriter.Client.Managers
 		/// <summary>
 		/// Moteurs trouvés
 		/// </summary>
-		public List<AbstractEngine> Engines { get; private set; } = new List<AbstractEngine>();
+		private List<AbstractEngine> _engines = new List<AbstractEngine>();
 
 		/// <summary>
 		/// Moteur utilisé (le premier trouvé, null s'il n'y en a aucun)
@@ -40,10 +40,10 @@ namespace Jalmebex.PhonoWriter.Client.Managers
 			if (Directory.Exists(folder))
 			{
 				_container = new CompositionContainer(new DirectoryCatalog(folder));
-				Engines = _container.GetExportedValues<AbstractEngine>().ToList();
+				_engines = _container.GetExportedValues<AbstractEngine>().ToList();
 			}
 
-			CurrentEngine = Engines.FirstOrDefault();
+			CurrentEngine = _engines.FirstOrDefault();
 
 			if (CurrentEngine != null)
 			{
@@ -56,7 +56,7 @@ namespace Jalmebex.PhonoWriter.Client.Managers
 		/// </summary>
 		public void Dispose()
 		{
-			foreach (var engine in Engines)
+			foreach (var engine in _engines)
 			{
 				engine.Dispose();
 			}

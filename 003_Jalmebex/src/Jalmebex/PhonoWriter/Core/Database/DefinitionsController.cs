@@ -21,8 +21,8 @@ namespace Jalmebex.PhonoWriter.Core.Database
         /// </summary>
         public Definition Research(int id)
         {
-            return _service.Query("SELECT Id, Text, IsUpdated FROM Definitions WHERE Id = @id",
-                r => new Definition { Id = r.GetInt32(0), Text = r.GetString(1), IsUpdated = r.GetBoolean(2) }, ("@id", id)).FirstOrDefault();
+            return _service.Query("SELECT Id, Text FROM Definitions WHERE Id = @id",
+                r => new Definition { Id = r.GetInt32(0), Text = r.GetString(1) }, ("@id", id)).FirstOrDefault();
         }
 
         /// <summary>

@@ -8,7 +8,5 @@ namespace Jalmebex.PhonoWriter.Core.Database.Models
         public int Id { get; set; }
 
         public string Text { get; set; }
-
-        public bool IsUpdated { get; set; }
     }
 }

@@ -26,11 +26,6 @@ namespace Jalmebex.PhonoWriter.Core.Services.Log
             _service.Write(LogModes.INFO, _name, format, args);
         }
 
-        public void Warn(string format, params object[] args)
-        {
-            _service.Write(LogModes.WARN, _name, format, args);
-        }
-
         public void Error(string format, params object[] args)
         {
             _service.Write(LogModes.ERROR, _name, format, args);
