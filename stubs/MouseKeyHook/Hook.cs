@@ -337,6 +337,13 @@ namespace Gma.System.MouseKeyHook
                 default: return deadKey + text;
             }
 
+            if (text[0] == deadKey || text.Normalize(NormalizationForm.FormD).IndexOf(accent) >= 0)
+            {
+                // The dead key is pending in the keyboard state that the focused program shares: the layout
+                // composed the text already (ê, or the accent itself before a space or a letter without it)
+                return text;
+            }
+
             if (text == " ")
             {
                 // A space after a dead key writes the accent itself

@@ -81,7 +81,7 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService
         // Blocked keys kept from the program at key down, whose key up is kept too
         private readonly HashSet<Keys> _swallowedKeys = new HashSet<Keys>();
 
-        // Keys down that wrote text; the others (Escape, F-keys, arrows...) are raised at key up
+        // Keys down that wrote text or came with Ctrl, Alt or Shift; the others (Escape, F-keys, arrows...) are raised at key up
         private readonly HashSet<Keys> _textKeys = new HashSet<Keys>();
         private Keys _lastKey;
 
@@ -487,9 +487,13 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService
                 return;
             }
 
-            if (_blockedKeys.Contains(e.KeyData))
+            var window = _window;
+            var follow = Follow();
+
+            // Kept from the focused program and raised for the App, unless the foreground window just changed: the
+            // predictions shown then are those of the window left
+            if (_blockedKeys.Contains(e.KeyData) && _window == window)
             {
-                // Kept from the focused program and raised for the App
                 e.SuppressKeyPress = true;
                 _swallowedKeys.Add(e.KeyCode);
                 Post(() => KeyDown?.Invoke(this, e));
@@ -498,7 +502,13 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService
 
             _lastKey = e.KeyCode;
 
-            if (Follow())
+            // A key pressed with Ctrl, Alt or Shift is left to the program
+            if (e.Modifiers != Keys.None)
+            {
+                _textKeys.Add(e.KeyCode);
+            }
+
+            if (follow)
             {
                 Current.KeyDown(e);
             }
@@ -601,32 +611,31 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService
         }
 
         /// <summary>
-        /// Follows the foreground window: a new window gets the handler of its program, which starts a new word
+        /// Follows the foreground window: a new window gets the handler of its program, which starts a new word, and
+        /// the predictions of the window left are cleared as a punctuation clears them
         /// </summary>
-        /// <returns>False in a blocked window</returns>
+        /// <returns>False in a blocked window or another of PhonoWriter's own windows</returns>
         private bool Follow()
         {
             var window = GetForegroundWindow();
+            int processId;
+            GetWindowThreadProcessId(window, out processId);
 
-            if (_blockedWindows.Contains(window))
+            if (_blockedWindows.Contains(window) || processId == _processId)
             {
                 return false;
             }
 
             if (window != _window)
             {
-                int processId;
-                GetWindowThreadProcessId(window, out processId);
-
                 _window = window;
-                if (processId != _processId)
-                {
-                    _lastWindow = window;
-                }
+                _lastWindow = window;
 
                 Current.Deactivate();
                 _registry.Set(Process.GetProcessById(processId).ProcessName);
                 Current.Activate();
+                // The new word is empty and has no previous word: a punctuation is raised
+                Raise(string.Empty, FetchTypeEnum.Typing);
             }
 
             return true;

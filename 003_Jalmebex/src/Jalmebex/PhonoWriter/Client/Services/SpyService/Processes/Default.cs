@@ -165,9 +165,11 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService.Processes
                     break;
             }
 
-            // The caret now follows the prediction
-            _previousWord = prediction;
-            _word = string.Empty;
+            // The caret now follows the prediction: after the space typed, it is the previous word; after a click or a
+            // selection no space was typed, and it is the word being typed
+            var spaced = fetchType != FetchTypeEnum.Click && fetchType != FetchTypeEnum.Selection;
+            _previousWord = spaced ? prediction : string.Empty;
+            _word = spaced ? string.Empty : prediction;
         }
 
         /// <summary>
