@@ -858,6 +858,7 @@ namespace Jalmebex.PhonoWriter.Client
 			// Démarrage de la fenêtre principale si nécessaire
 			if (Configuration.ShowEditor)
 			{
+				MainWindow.WindowState = Configuration.StartMinimized ? WindowState.Minimized : MainWindow.WindowState;
 				MainWindow.Show();
 			}
 

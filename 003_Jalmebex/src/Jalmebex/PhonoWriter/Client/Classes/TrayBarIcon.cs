@@ -27,7 +27,8 @@ namespace Jalmebex.PhonoWriter.Client.Classes
             menu.Items.Add(Strings.Update, null, (s, e) => app.CheckForUpdateAsync(true));
             menu.Items.Add(Strings.About, null, (s, e) => app.ShowAboutWindow());
             menu.Items.Add(new ToolStripSeparator());
-            menu.Items.Add(Strings.Quit, null, (s, e) => app.Shutdown());
+            // The editor's own close asks to save its text and, unless cancelled, shuts the program down
+            menu.Items.Add(Strings.Quit, null, (s, e) => app.MainWindow.Close());
 
             _notifyIcon = new NotifyIcon()
             {

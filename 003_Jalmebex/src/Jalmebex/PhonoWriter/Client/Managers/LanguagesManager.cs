@@ -80,7 +80,7 @@ namespace Jalmebex.PhonoWriter.Client.Managers
 					continue;
 				}
 
-				// Le code est la position d'ajout, comme WordsManagementWindow (words.Count) l'attend
+				// Le code est la position d'ajout
 				var id = words.Count;
 				words.Add(text, id);
 				images.Add(id, word.Image);

@@ -204,10 +204,10 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                 word.IsUpdated = true;
                 language.Create(word);
 
-                //Updates
-                var id = manager.words.Count;
-                manager.words.Add(word.Text.ToLower(), id);
-                manager.images.Add(id, word.Image);
+                //Updates: a code that no word holds (after a removal, words.Count still is), the text's entry replaced
+                var id = manager.images.Keys.DefaultIfEmpty(-1).Max() + 1;
+                manager.words[word.Text.ToLower()] = id;
+                manager.images[id] = word.Image;
             }
         }
 
