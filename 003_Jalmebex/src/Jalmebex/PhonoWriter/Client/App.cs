@@ -356,7 +356,7 @@ namespace Jalmebex.PhonoWriter.Client
 		/// </summary>
 		private void CheckFolders()
 		{
-			// Vérification de la présence du dossier Images dans l'application
+			// Vérification de la présence du dossier Data dans l'application
 			if (!Directory.Exists(Constants.COMMON_APP_PATH))
 			{
 				MessageBox.Show(Strings.DictionaryError, Strings.Error, MessageBoxButton.OK, MessageBoxImage.Error);

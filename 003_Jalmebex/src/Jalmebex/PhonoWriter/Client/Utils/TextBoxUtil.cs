@@ -71,7 +71,7 @@ namespace Jalmebex.PhonoWriter.Client.Utils
         /// <summary>
         /// Counts the letters and digits at the end (backward) or at the start (forward) of the text
         /// </summary>
-        private static int CountWordCharacters(string text, LogicalDirection direction)
+        internal static int CountWordCharacters(string text, LogicalDirection direction)
         {
             var count = 0;
             while (count < text.Length

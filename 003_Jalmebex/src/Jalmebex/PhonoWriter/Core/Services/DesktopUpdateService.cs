@@ -200,13 +200,7 @@ namespace Jalmebex.PhonoWriter.Core.Services
             if (!_migrated)
                 return;
 
-            var kept = new HashSet<string>();
-
-            using (SqliteConnection connection = new DatabaseService(_databaseFile).OpenConnection())
-            {
-                foreach (object[] image in Rows(connection, "SELECT FileName FROM Images WHERE IsUpdated = 1"))
-                    kept.Add((string)image[0]);
-            }
+            var kept = new HashSet<string>(new DatabaseService(_databaseFile).Query("SELECT FileName FROM Images WHERE IsUpdated = 1", r => r.GetString(0)));
 
             foreach (string file in Directory.GetFiles(_imagesCustomPath))
             {

@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Automation.Text;
+using System.Windows.Documents;
 using System.Windows.Interop;
 using System.Windows.Threading;
 using WindowsInput;
@@ -244,8 +245,8 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService
 
         #region Apply
         /// <summary>
-        /// Puts the focus back in the program written to, lets its handler replace the text, then reports the
-        /// prediction as the previous word
+        /// Puts the focus back in the program written to, lets its handler replace the text, then reports what now
+        /// precedes the caret: the prediction as the previous word after the space typed, else a punctuation
         /// </summary>
         public void Apply(string text, string prediction)
         {
@@ -457,12 +458,7 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService
         /// </summary>
         private static string Tail(string text)
         {
-            var start = text.Length;
-            while (start > 0 && char.IsLetterOrDigit(text[start - 1]))
-            {
-                start--;
-            }
-            return text.Substring(start);
+            return text.Substring(text.Length - TextBoxUtil.CountWordCharacters(text, LogicalDirection.Backward));
         }
 
         /// <summary>
@@ -470,12 +466,7 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService
         /// </summary>
         private static string Head(string text)
         {
-            var end = 0;
-            while (end < text.Length && char.IsLetterOrDigit(text[end]))
-            {
-                end++;
-            }
-            return text.Substring(0, end);
+            return text.Substring(0, TextBoxUtil.CountWordCharacters(text, LogicalDirection.Forward));
         }
         #endregion
 

@@ -66,7 +66,7 @@ namespace Jalmebex.PhonoWriter.Client.Services.SpyService.Processes
         /// Letters and digits make the word, a backspace takes its last letter back, a space, tab or line break
         /// ends it, anything else (punctuation, Ctrl+V...) leaves no word to follow.
         /// </summary>
-        /// <returns>The word being typed, empty after a separator or a punctuation sign; null if the character is not followed</returns>
+        /// <returns>The word being typed, empty after a separator or a punctuation sign</returns>
         public string KeyPress(KeyPressEventArgs e)
         {
             var character = e.KeyChar;
