@@ -16,7 +16,7 @@ namespace Jalmebex.PhonoWriter.Client.Values
 		public static readonly string EXECUTABLE_PATH = Path.Combine(APPLICATION_PATH, "PhonoWriter.exe");
 
 		/// <summary>
-		/// Données livrées avec l'application (dictionnaire de base, images)
+		/// Données livrées avec l'application (dictionnaire de base) ; Images : images du dictionnaire de base, qui n'en livre aucune
 		/// </summary>
 		public static readonly string COMMON_APP_PATH = Path.Combine(APPLICATION_PATH, "Data");
 
