@@ -278,9 +278,7 @@ namespace Jalmebex.PhonoWriter.Client
 		{
 			var english = LanguageUtils.ConvertLanguageToString(language, true);
 
-			Configuration.InterfaceLanguage = language;
-			Configuration.Save();
-
+			// La langue n'est enregistrée qu'à l'enregistrement de la configuration
 			Translator.Culture = new CultureInfo(english);
 		}
 
@@ -690,19 +688,20 @@ namespace Jalmebex.PhonoWriter.Client
 		{
 			try
 			{
-				var key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
-
-				if (Configuration.StartWithWindows)
+				using (var key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true))
 				{
-					// OpenSubKey returns null if the Run key is absent; the resulting exception is
-					// only logged below.
-					key.SetValue(_name, Constants.EXECUTABLE_PATH);
-				}
-				else
-				{
-					// Passing false means a missing value is not treated as an error when
-					// autostart is already off.
-					key.DeleteValue(_name, false);
+					if (Configuration.StartWithWindows)
+					{
+						// OpenSubKey returns null if the Run key is absent; the resulting exception is
+						// only logged below.
+						key.SetValue(_name, Constants.EXECUTABLE_PATH);
+					}
+					else
+					{
+						// Passing false means a missing value is not treated as an error when
+						// autostart is already off.
+						key.DeleteValue(_name, false);
+					}
 				}
 			}
 			catch (Exception ex)
@@ -842,14 +841,16 @@ namespace Jalmebex.PhonoWriter.Client
 			Task.Run(() =>
 			{
 				// Ouverture du fichier source
-				trie = new StringTrie();
+				var couples = new StringTrie();
 
-				// Ajout des couples dans le Trie
+				// Ajout des couples dans le Trie, publié une fois rempli
 				var lines = File.ReadAllLines(Path.Combine(Constants.APPLICATION_PATH, "couples.txt"));
 				foreach (var line in lines)
 				{
-					trie.Add(new StringTrieNode(line));
+					couples.Add(new StringTrieNode(line));
 				}
+
+				trie = couples;
 			});
 
 			// Affichage de la fenêtre des prédictions (obligatoire d'avoir initialisé prédictions manager)
@@ -908,9 +909,8 @@ namespace Jalmebex.PhonoWriter.Client
 			if (Configuration.PictographicHidePictureless)
 			{
 				List<string> list = new List<string>();
-				// Picture lookup uses the interface language, not the prediction language
-				// (Configuration.Language), so the two settings are read separately here.
-				List<Word> words = LanguagesManager.GetLanguage((LanguagesEnum)Configuration.InterfaceLanguage).Words;
+				// Pictures are looked up in the prediction language (Configuration.Language).
+				List<Word> words = LanguagesManager.GetLanguage((LanguagesEnum)Configuration.Language).Words;
 
 				for (int i = 0; i < _predictions.Count; i++)
 				{
@@ -949,13 +949,12 @@ namespace Jalmebex.PhonoWriter.Client
 				_predictions.InsertRange(0, values.Select(s => s.Prediction).Take(size2));
 
 				// Uniquement en français pour l'instant
-				if (e.Input.Length > 0 && Configuration.Language == 1)
+				if (e.Input.Length > 0 && Configuration.Language == 1 && trie != null)
 				{
 					// Each trie entry holds "previous input…", so Substring(previous.Length + 1)
 					// strips the previous word and the space and keeps only the suggested word.
-					// Only the first 9 matches are taken. The trie is filled on a background task
-					// started in OnStartup, so it may still be null or only partly filled this
-					// early in a session.
+					// Only the first 9 matches are taken. The trie is built on a background task
+					// started in OnStartup and set only once filled, so until then it is null.
 					var items = trie.GetValuesByPrefix(previous + " " + e.Input).Take(9).Select(s => s.ToString().Substring(previous.Length + 1));
 					_predictions.InsertRange(0, items);
 				}
