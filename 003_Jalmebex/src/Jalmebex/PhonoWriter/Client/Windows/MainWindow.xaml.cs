@@ -232,7 +232,7 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                 // DeleteTextInRun stops at the end of the run and returns the count it removed, so
                 // actualLength is the part of the selection left undeleted after the first run.
                 var actualLength= selectionLength - start.DeleteTextInRun(selectionLength);
-                if (actualLength < selectionLength)
+                if (actualLength > 0)
                 {
                     // The rest is deleted backwards from the selection end, which removes text
                     // from the last run; runs in the middle of a longer selection are not reached.
@@ -299,9 +299,7 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                 // No texte selected
                 if (textRange.Text.Length == 0)
                 {
-                    // With an empty selection, the colour is applied to the whole document rather
-                    // than to the next letters only.
-                    rtbText.Selection.Select(rtbText.Document.ContentStart,rtbText.Document.ContentEnd);
+                    // With an empty selection, the colour applies to the next letters typed.
                     rtbText.Selection.ApplyPropertyValue(TextElement.ForegroundProperty, selectedItem);
                     rtbText.Focus();
                     return;
@@ -371,9 +369,9 @@ namespace Jalmebex.PhonoWriter.Client.Windows
             // If yes, then save
             else if (dialog == MessageBoxResult.Yes)
             {
-                // A save started from here can still be cancelled in its file dialog, and closing
-                // goes on anyway.
+                // A save cancelled in its file dialog leaves the text changed and keeps the window open.
                 OnSaveDocument(sender,new RoutedEventArgs());
+                e.Cancel = _textChanged;
             }
         }
 
@@ -508,12 +506,13 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                                 rtbText.Document.ContentStart,
                                 rtbText.Document.ContentEnd);
                         // OpenOrCreate never creates a file here because File.Exists was checked
-                        // first; the stream is not closed when Load throws.
-                        var fStream = new FileStream(filename, FileMode.OpenOrCreate);
-                        // A .txt file is loaded as plain text, any other as RTF.
-                        var format = System.IO.Path.GetExtension(filename).Equals(".txt", StringComparison.OrdinalIgnoreCase) ? DataFormats.Text : DataFormats.Rtf;
-                        textRange.Load(fStream, format);
-                        fStream.Close();
+                        // first; the stream is closed even when Load throws.
+                        using (var fStream = new FileStream(filename, FileMode.OpenOrCreate))
+                        {
+                            // A .txt file is loaded as plain text, any other as RTF.
+                            var format = System.IO.Path.GetExtension(filename).Equals(".txt", StringComparison.OrdinalIgnoreCase) ? DataFormats.Text : DataFormats.Rtf;
+                            textRange.Load(fStream, format);
+                        }
                         _textChanged = false;
                     } catch (Exception ex)
                     {
@@ -670,9 +669,9 @@ namespace Jalmebex.PhonoWriter.Client.Windows
         private void tbMainStrikeout_Click(object sender, RoutedEventArgs e)
         {
             TextRange selectedRange = new TextRange(rtbText.Selection.Start, rtbText.Selection.End);
-            // A selection with mixed decorations gives UnsetValue instead of a collection, and the
-            // cast then throws.
-            var currentTextDecoration = (TextDecorationCollection)rtbText.Selection.GetPropertyValue(Inline.TextDecorationsProperty);
+            // A selection with mixed decorations gives UnsetValue instead of a collection, read as
+            // null so that strikethrough is set.
+            var currentTextDecoration = rtbText.Selection.GetPropertyValue(Inline.TextDecorationsProperty) as TextDecorationCollection;
             // Equals compares collection references, so a strikethrough loaded from a file may not
             // match and is applied again rather than removed.
             if (currentTextDecoration == null || !currentTextDecoration.Equals(TextDecorations.Strikethrough))
