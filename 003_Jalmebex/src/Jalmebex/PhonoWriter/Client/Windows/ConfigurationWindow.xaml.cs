@@ -191,7 +191,8 @@ namespace Jalmebex.PhonoWriter.Client.Windows
             // cast drops nothing.
             c.VoiceVolume = (int)sldVolume.Value;
             c.VoiceSpeed = (int)sldSpeed.Value;
-            c.Language = ((Language)cbDictionary.SelectedValue).Id;
+            // With no dictionary selected, the stored one is kept.
+            c.Language = (cbDictionary.SelectedValue as Language)?.Id ?? c.Language;
             c.RemoveEszetts = chkRemoveEszetts.IsChecked.Value;
 
             // Predictions
@@ -245,8 +246,9 @@ namespace Jalmebex.PhonoWriter.Client.Windows
         /// <param name="e"></param>
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            // Cancel only hides the window. The controls keep any edits until the next Load
-            // overwrites them.
+            // Cancel discards the edits: the controls are loaded again from the configuration,
+            // which also sets back the interface language, then the window is hidden.
+            Load();
             Hide();
         }
 
@@ -328,8 +330,8 @@ namespace Jalmebex.PhonoWriter.Client.Windows
             // Hidden keeps the row's space, so the layout does not shift.
             chkRemoveEszetts.Visibility = (languageId == 3) ? Visibility.Visible : Visibility.Hidden;
 
-            // If the current voice corresponds to the selected language
-            if (cbVoice.SelectedValue.ToString().Contains(selectedLanguage))
+            // If no voice is selected (none in the list, or no engine), or the current voice corresponds to the selected language
+            if (cbVoice.SelectedValue == null || cbVoice.SelectedValue.ToString().Contains(selectedLanguage))
             {
                 return;
             }
@@ -382,8 +384,9 @@ namespace Jalmebex.PhonoWriter.Client.Windows
             base.OnClosing(e);
             // Cancelling the close keeps this instance reusable after the user closes it. Setting
             // DialogResult also closes the window, and that close ends here too, so the window is
-            // hidden instead.
+            // hidden instead; unsaved edits are discarded as with Cancel.
             e.Cancel = true;
+            Load();
             this.Hide();
         }
 

@@ -216,8 +216,8 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
             config.VoiceSpeed = (Int32)sldSpeed.Value;  // Speed
 
             // Dictionary is stored as the selected item's Number, the same key Load uses to find
-            // it again.
-            config.Dictionary = ((Dictionary)cbDictionary.SelectedValue).Number; // Dictionary (number)
+            // it again; with no dictionary selected the stored one is kept.
+            config.Dictionary = (cbDictionary.SelectedValue as Dictionary)?.Number ?? config.Dictionary; // Dictionary (number)
             config.RemoveEszetts = chkRemoveEszetts.IsChecked.Value;   // Remove eszetts
 
             // Classical mode
@@ -272,7 +272,8 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
         /// <param name="e">Contextual information</param>
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            // Only close the window
+            // Discard the edits, then close the window
+            Load();
             Hide();
         }
 
@@ -466,8 +467,8 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
             // ConfigurationChanged subscription stay alive for the next opening.
             base.OnClosing(e);
             e.Cancel = true;
-            // Because the window is only hidden, a later showing still has the controls as they
-            // were last left unless the configuration changed in between.
+            // Unsaved edits are discarded, so a later showing has the controls as configured.
+            Load();
             Hide();
         }
 
