@@ -301,9 +301,9 @@ namespace Jalmebex.PhonoWriter.Client.Windows
             lvWords.UpdateLayout();
 
             // Column 2 takes the space left after the other columns and a 10 unit margin, e.g. 300
-            // - 40 - 120 - 30 - 10 = 100; Math.Abs keeps the width non-negative when the list is
+            // - 40 - 120 - 30 - 10 = 100; Math.Max keeps the width at 0 when the list is
             // narrower than the others.
-            grid.Columns[2].Width = Math.Abs(lvWords.ActualWidth - grid.Columns[0].ActualWidth - grid.Columns[1].ActualWidth - grid.Columns[3].ActualWidth - 10);
+            grid.Columns[2].Width = Math.Max(0, lvWords.ActualWidth - grid.Columns[0].ActualWidth - grid.Columns[1].ActualWidth - grid.Columns[3].ActualWidth - 10);
         }
 
         public void SelectNext()
@@ -557,7 +557,7 @@ namespace Jalmebex.PhonoWriter.Client.Windows
         private void PictosWindow_SelectedPicto(object sender, string pictoUrl)
         {
             this.PictosWindow.ClearPictos();
-            this.PictosWindow.Hide();
+            this.PictosWindow.Close();
 
             LanguagesManager languagesManager = ((App)Application.Current).LanguagesManager;
             Image image = new Image();

@@ -106,18 +106,18 @@ namespace Jalmebex.PhonoWriter.Client.Windows
         }
 
         /// <summary>
-        /// UpdateLayout forces the row container to exist; if the row is virtualized out of view
-        /// nothing is flagged, not even IsUpdated.
+        /// The word is flagged IsUpdated; UpdateLayout forces the row container to exist, and if
+        /// the row is virtualized out of view it is only not highlighted.
         /// </summary>
         private void MarkAsChanged(Word word)
         {
+            word.IsUpdated      = true;
             dgWords.UpdateLayout();
             var row = (DataGridRow)dgWords.ItemContainerGenerator.ContainerFromItem(word);
 
             if (row == null)
                 return;
 
-            word.IsUpdated      = true;
             row.Background = new SolidColorBrush(SystemColors.InfoColor);
             row.FontWeight = FontWeights.Bold;
         }
@@ -157,9 +157,9 @@ namespace Jalmebex.PhonoWriter.Client.Windows
                 };
                 imageModel.Id = ((App)Application.Current).DatabaseController.ImagesController.Create(imageModel);
                 
-                // Any source containing "http" is downloaded and stored as JPEG; anything else is
+                // A source starting with "http" is downloaded and stored as JPEG; anything else is
                 // treated as a local file and uploaded.
-                if (images[word].Contains("http"))
+                if (images[word].StartsWith("http"))
                     ImageUtil.DownloadImage(images[word], ImageUtil.GetImagePath(imageModel), ImageFormat.Jpeg);
                 else
                     ImageUtil.Upload(images[word], imageModel);
@@ -171,8 +171,9 @@ namespace Jalmebex.PhonoWriter.Client.Windows
             if (definitions.Keys.Contains(word))
             {
                 // A pending definition always creates a new definition record rather than editing
-                // the existing one.
+                // the existing one; once saved it is no longer pending.
                 word.Definition = _app.DatabaseController.DefinitionsController.Create(definitions[word], 1);
+                definitions.Remove(word);
             }
 
 
@@ -464,6 +465,10 @@ namespace Jalmebex.PhonoWriter.Client.Windows
 
         private void dgWords_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
+            // An edit cancelled with Escape changes nothing.
+            if (e.EditAction == DataGridEditAction.Cancel)
+                return;
+
             var word = (Word)e.Row.Item;
             string text = ((TextBox)e.EditingElement).Text;
 
@@ -564,13 +569,13 @@ namespace Jalmebex.PhonoWriter.Client.Windows
         }
 
         /// <summary>
-        /// The picto window is emptied and hidden before the choice is applied, even if no word is
+        /// The picto window is emptied and closed before the choice is applied, even if no word is
         /// selected anymore.
         /// </summary>
         private void PictosWindow_SelectedPicto(object sender, string pictoUrl)
         {
             this.PictosWindow.ClearPictos();
-            this.PictosWindow.Hide();
+            this.PictosWindow.Close();
             if (dgWords.SelectedItem == null)
                 return;
 

@@ -103,6 +103,10 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
 
         private void MarkAsChanged(SQLite.Model.Word word)
         {
+            // Keeps the first flag letter and sets the second to "U": "C" becomes "CU", "N"
+            // becomes "NU".
+            word.Flag = word.Flag.Substring(0, 1) + "U";
+
             // Rows are generated lazily; the layout pass makes the container for the word exist
             // before it is looked up.
             dgWords.UpdateLayout();
@@ -111,13 +115,10 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
 
             if (row == null)
             {
-                // With no row visible the flag is left untouched, so Save will not see the edit.
+                // With no row visible the word is flagged but not highlighted.
                 return;
             }
 
-            // Keeps the first flag letter and sets the second to "U": "C" becomes "CU", "N"
-            // becomes "NU".
-            word.Flag = word.Flag.Substring(0, 1) + "U";
             row.Background = new SolidColorBrush(SystemColors.InfoColor);
             row.FontWeight = FontWeights.Bold;
         }
@@ -164,6 +165,7 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
             if (definitions.Keys.Contains(word))
             {
                 word.Definition = AbstractDAOFactory.GetDAOFactory().GetDefinitionDAO().Create(definitions[word]);
+                definitions.Remove(word);
             }
 
             // Stored words with pending changes: the "U" mark is stripped before the update so the
@@ -176,24 +178,23 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
             else if (word.Flag.Contains("N"))
             {
                 MessageBoxResult dialogResult = MessageBox.Show(this, string.Format(Strings.WordManagementAddWord, word.Text), Strings.WordManagement, MessageBoxButton.YesNo, MessageBoxImage.Question);
-                // Answering No only skips the word when it was never edited; an edited new word
-                // ("NU") is saved anyway.
-                if (!word.Flag.Contains("U") && dialogResult == MessageBoxResult.No)
+                // Answering No skips the word, edited or not.
+                if (dialogResult == MessageBoxResult.No)
                 {
                     return;
                 }
 
-                word.Hash = Algorithms.Current(word.Text, (LanguageEnum)_app.Configuration.Dictionary);
+                word.Hash = Algorithms.Current(word.Text, (LanguageEnum)dictionary.Number);
                 word.Dictionary = dictionary.Number;
                 word.Flag = "C";
                 dictionary.Create(word);
 
                 DictionariesManager dictionariesManager = ((App)Application.Current).DictionariesManager;
-                // New words take the next position, so with 120 words indexed the word gets 120
-                // and its image goes under key 120.
-                int count = dictionariesManager.words.Count;
-                dictionariesManager.words.Add(word.Text, count);
-                dictionariesManager.images.Add(count, word.Image);
+                // New words take a position that no word holds (after a removal, words.Count still
+                // is), so with positions 0 to 119 indexed the word gets 120 and its image key 120.
+                int count = dictionariesManager.images.Keys.DefaultIfEmpty(-1).Max() + 1;
+                dictionariesManager.words[word.Text] = count;
+                dictionariesManager.images[count] = word.Image;
             }
         }
 
@@ -410,6 +411,12 @@ namespace ZALVAVIA.PhonoWriter.Client.Windows
 
         private void dgWords_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
+            // An edit cancelled with Escape changes nothing.
+            if (e.EditAction == DataGridEditAction.Cancel)
+            {
+                return;
+            }
+
             SQLite.Model.Word word = (SQLite.Model.Word)e.Row.Item;
             string text = ((TextBox)e.EditingElement).Text;
 
