@@ -49,7 +49,7 @@ namespace Jalmebex.PhonoWriter.Client.Services
         public void UpdatePair(Language language, string first, string second)
         {
             // A word is never related to itself.
-            if (first == second)
+            if (first.Trim() == second.Trim())
             {
                 return;
             }
